@@ -270,12 +270,14 @@ public static class Host
 		}
 		SpriteRenderer sprite = go.GetComponent<SpriteRenderer>();
 		Renderer own = go.GetComponent<Renderer>();
+		MeshFilter mesh = go.GetComponent<MeshFilter>();
 		Console.WriteLine(Unquote(name) + ": active " + go.activeInHierarchy + ", position " + V(go.transform.position)
 			+ ", scale " + V(go.transform.localScale) + ", rotation " + V(go.transform.localEulerAngles) + ", children " + go.transform.childCount
 			+ ", text " + (texts.Count > 0 ? string.Join(" ", texts) : "-")
 			+ ", renderers " + (renderers.Count > 0 ? string.Join(", ", renderers) : "-")
 			+ ", sprite " + (sprite != null && sprite.sprite != null ? sprite.sprite.name : "-")
-			+ ", color " + (own != null && own.sharedMaterial != null ? C(own.sharedMaterial.color) : "-"));
+			+ ", color " + (own != null && own.sharedMaterial != null ? C(own.sharedMaterial.color) : "-")
+			+ ", mesh " + (mesh != null && mesh.mesh != null ? mesh.mesh.name : "-"));
 	}
 
 	static void Pixel(string args)

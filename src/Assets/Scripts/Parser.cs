@@ -12,7 +12,7 @@ public static class Parser
 	public static int lastCirkonPresed = -1;			// slot 0-2 palete, 3 i 4 police paterna
 	public static int lastPrstPresed = 1;				// nokat na koji je poslednji zumirano
 	public static bool isZoomOut = true;
-	public static bool isFirstStart = true;
+	public static bool isFirstStart = !PlayerPrefs.HasKey("isFirstStart");	// dok se intro menija ne odigra
 
 	private static Dictionary<string, List<object>> dicShopItems = new Dictionary<string, List<object>>();
 
