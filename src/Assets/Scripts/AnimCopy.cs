@@ -23,10 +23,15 @@ public class AnimCopy : MonoBehaviour {
 		if (!anim.IsPlaying("Edit izlazi") || anim["Edit izlazi"].normalizedTime <= 0)
 		{
 			odlazi = false;
-			if (next)
+			if (next && VracaKomande())
 			{
 				GameObject.Find("Interfejs kamera").GetComponent<InterfejsAnimacije>().ModZoomOutComand(Parser.isZoomOut);
 			}
 		}
+	}
+
+	protected virtual bool VracaKomande()
+	{
+		return true;
 	}
 }

@@ -3,6 +3,7 @@ using UnityEngine;
 // Paleta (cirkoni, jewel, stikeri) odlazi; kad ode javlja InterfejsAnimacije.
 public class AnimPaleteOdlaze : MonoBehaviour {
 
+	protected string clip = "Cirkoni izlaze";
 	bool odlazi;
 	bool changeMode;
 
@@ -10,7 +11,7 @@ public class AnimPaleteOdlaze : MonoBehaviour {
 	{
 		this.changeMode = changeMode;
 		odlazi = true;
-		GetComponent<Animation>().PlayFromEnd("Cirkoni izlaze");
+		GetComponent<Animation>().PlayFromEnd(clip);
 	}
 
 	void Update()
@@ -20,7 +21,7 @@ public class AnimPaleteOdlaze : MonoBehaviour {
 			return;
 		}
 		Animation anim = GetComponent<Animation>();
-		if (!anim.IsPlaying("Cirkoni izlaze") || anim["Cirkoni izlaze"].normalizedTime <= 0)
+		if (!anim.IsPlaying(clip) || anim[clip].normalizedTime <= 0)
 		{
 			odlazi = false;
 			InterfejsAnimacije interfejsAnimacije = GameObject.Find("Interfejs kamera").GetComponent<InterfejsAnimacije>();
