@@ -14,11 +14,6 @@ public class StikerManager : MonoBehaviour {
 
 	public void AddCirkon(CirkonItem item)
 	{
-		if (currentNail == null)
-		{
-			Debug.Log("AddCirkon: nema izabranog nokta");
-			return;
-		}
 		GameObject cirkon = (GameObject)Instantiate(GameObject.Find("RhinestonesInstanca"));
 		cirkon.GetComponent<Cirkon>().SetCirkon(item);
 		PostaviNaNokat(cirkon);
@@ -26,11 +21,6 @@ public class StikerManager : MonoBehaviour {
 
 	public void AddSticker(StikerItem item)
 	{
-		if (currentNail == null)
-		{
-			Debug.Log("AddSticker: nema izabranog nokta");
-			return;
-		}
 		GameObject stiker = (GameObject)Instantiate(GameObject.Find("StikerInstanca"));
 		stiker.GetComponent<Stiker>().SetStiker(item);
 		PostaviNaNokat(stiker);
@@ -84,10 +74,6 @@ public class StikerManager : MonoBehaviour {
 
 	public void Clear()
 	{
-		if (currentNail == null)
-		{
-			return;
-		}
 		foreach (GameObject ukras in NadjiUkrase(currentNail))
 		{
 			Destroy(ukras);
