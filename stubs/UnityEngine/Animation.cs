@@ -91,7 +91,6 @@ namespace UnityEngine
 				if (s.name == name) return s.playing;
 			return false;
 		}
-		public bool isPlaying { get { return states.Exists(s => s.playing); } }
 
 		void Apply(AnimationState s)
 		{

@@ -78,11 +78,6 @@ namespace UnityEngine
 	public class LineRenderer : Renderer
 	{
 		Vector3[] positions = { Vector3.zero, new Vector3(0f, 0f, 1f) };
-		public int positionCount
-		{
-			get { return positions.Length; }
-			set { Array.Resize(ref positions, value); }
-		}
 		public void SetPosition(int index, Vector3 position)
 		{
 			if (index >= 0 && index < positions.Length) positions[index] = position;
