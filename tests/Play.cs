@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Diagnostics;
 using System.IO;
 using Xunit;
@@ -29,6 +31,18 @@ public static class Play
 		process.StandardInput.Close();
 		Assert.True(process.WaitForExit(120000), "the example did not end");
 		return output.Result + error.Result;
+	}
+
+	// Menu → New → the painting step, then the commands (separated by '|'), in a fresh process and data folder.
+	public static string InPainting(string commands)
+	{
+		return Run(NewData(), new[] { "click LogInNO", "click Dugme New", "wait 4", "click Next", "wait 2", "click Next", "wait 2" }.Concat(commands.Split('|')).ToArray());
+	}
+
+	// What each line naming NAME printed, after "NAME: ".
+	public static List<string> Seen(string output, string name)
+	{
+		return output.Split('\n').Where(l => l.StartsWith(name + ":")).Select(l => l.Substring(name.Length + 2)).ToList();
 	}
 
 	// The text after the last "show NAME" line that names NAME.

@@ -7,11 +7,6 @@ using Xunit;
 
 public class ServicesTests
 {
-	static string[] All(string output, string name)
-	{
-		return output.Split('\n').Where(l => l.StartsWith(name + ":")).ToArray();
-	}
-
 	static string In(params string[] commands)
 	{
 		TextWriter old = Console.Out;
@@ -37,11 +32,11 @@ public class ServicesTests
 		string o = Play.Run(Play.NewData(), "show Popup  Log in", "click LogInYES", "show Popup  Log in", "show PopupAlert", "click AlertClose",
 			"click Dugme inventori", "wait 1", "show MENI prvi/Dugme Back", "click Dugme Back", "show MENI prvi/Dugme Back",
 			"click Dugme Back", "show MENI prvi/Dugme Back", "show Money");
-		string[] popup = All(o, "Popup  Log in");
+		var popup = Play.Seen(o, "Popup  Log in");
 		Assert.Contains("position (-108.92, 1.252,", popup[0]);
 		Assert.Contains("position (-108.92, 19.1,", popup[1]);
 		Assert.Contains("\"Login successfull\"", Play.Shown(o, "PopupAlert"));
-		Assert.Equal(new[] { "LOG OUT", "LOG IN", "LOG OUT" }, All(o, "MENI prvi/Dugme Back").Select(l => l.Split('"')[1]));
+		Assert.Equal(new[] { "LOG OUT", "LOG IN", "LOG OUT" }, Play.Seen(o, "MENI prvi/Dugme Back").Select(l => l.Split('"')[1]));
 		Assert.Contains("text \"300\"", Play.Shown(o, "Money"));
 	}
 
@@ -85,7 +80,7 @@ public class ServicesTests
 			"show TextEditor", "click PHOTO MODE SHARE", "show PHOTO MODE SHARE");
 		Assert.Contains("Android: ShareToInstagram " + data + "/SaveForShare.png Hello nails", o);
 		Assert.Contains("Android: ShareToTwitter " + data + "/SaveForShare.png Look at", o);
-		Assert.All(All(o, "TextEditor"), l => Assert.Contains("position (-161.155, 33.387,", l));
+		Assert.All(Play.Seen(o, "TextEditor"), l => Assert.Contains("position (-161.155, 33.387,", l));
 		Assert.Contains("renderers self off", Play.Shown(o, "PHOTO MODE SHARE"));
 	}
 

@@ -4,11 +4,6 @@ using Xunit;
 
 public class StepsTests
 {
-	static string[] Lines(string output, string name)
-	{
-		return output.Split('\n').Where(l => l.StartsWith(name + ":")).ToArray();
-	}
-
 	[Fact] // M2
 	public void NewOpensTheDesign()
 	{
@@ -34,8 +29,8 @@ public class StepsTests
 			"click Hand", "wait 2", "click Previous", "wait 2", "show Main Camera", "click Previous", "wait 2", "show Previous",
 			"click Next", "wait 2", "click Next", "wait 2", "click Next", "wait 2", "click Next", "wait 2", "click FinishSaveClose", "wait 3",
 			"show Dugme New");
-		Assert.Equal(new[] { "(-2.7, 1.6", "(0, 0.5", "(-2.7, 1.6", "(0, 0" }, Lines(o, "Main Camera").Select(l => l.Split("position ")[1].Split(", -10")[0]));
-		Assert.All(Lines(o, "Previous"), l => Assert.Contains("\"MAIN MENU\"", l));
+		Assert.Equal(new[] { "(-2.7, 1.6", "(0, 0.5", "(-2.7, 1.6", "(0, 0" }, Play.Seen(o, "Main Camera").Select(l => l.Split("position ")[1].Split(", -10")[0]));
+		Assert.All(Play.Seen(o, "Previous"), l => Assert.Contains("\"MAIN MENU\"", l));
 		Assert.Contains("\"FINISH\"", Play.Shown(o, "Next"));
 		Assert.Contains("Android: startAction Save", o);
 		Assert.Contains("active True", Play.Shown(o, "Dugme New"));
@@ -49,12 +44,12 @@ public class StepsTests
 			"key Escape", "wait 2", "key Escape", "wait 2", "show Previous", "click Next", "wait 2", "click Next", "wait 2", "click Next", "wait 2",
 			"click PHOTO", "wait 2", "click share3", "key Escape", "show TextEditor", "show PHOTO MODE SHARE", "key Escape", "show PHOTO MODE SHARE");
 		Assert.Contains("active False", Play.Shown(o, "MaskaScroll"));
-		string[] camera = Lines(o, "Main Camera");
+		var camera = Play.Seen(o, "Main Camera");
 		Assert.Contains("position (-2.7, 1.6,", camera[0]);
 		Assert.Contains("position (0, 0,", camera[1]);
 		Assert.Contains("\"MAIN MENU\"", Play.Shown(o, "Previous"));
 		Assert.Contains(", 33.387,", Play.Shown(o, "TextEditor"));
-		string[] photo = Lines(o, "PHOTO MODE SHARE");
+		var photo = Play.Seen(o, "PHOTO MODE SHARE");
 		Assert.Contains("renderers self on", photo[0]);
 		Assert.Contains("renderers self off", photo[1]);
 	}
@@ -73,7 +68,7 @@ public class StepsTests
 	{
 		string o = Play.Run(Play.NewData(), "click LogInYES", "show PopupAlert", "click AlertClose", "show PopupAlert", "click Dugme New", "wait 3",
 			"send ZenvirixCMS isActionLoadedResult NotReady#Reward", "show PopupAlert", "click AlertClose", "show PopupAlert");
-		string[] alert = Lines(o, "PopupAlert");
+		var alert = Play.Seen(o, "PopupAlert");
 		Assert.Contains("position (-108.92, 0,", alert[0]);
 		Assert.Contains("\"Login successfull\"", alert[0]);
 		Assert.Contains("position (-108.92, 50,", alert[1]);
