@@ -240,7 +240,6 @@ public static class Design
 	static void Hand()
 	{
 		GameObject ruka = B.Go("Saka_0", null, saka.x, saka.y, saka.z);
-		ruka.AddComponent<MeshFilter>();
 		ruka.AddComponent<MeshRenderer>();
 		ruka.AddComponent<Animator>();
 		ruka.AddComponent<SakaBase>();

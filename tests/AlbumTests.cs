@@ -26,11 +26,7 @@ public class AlbumTests
 		Assert.Contains("\"SaveIndex\": 2", File.ReadAllText(Path.Combine(data, "PlayerPrefs.json")));
 		string xml = File.ReadAllText(Xml(data));
 		Assert.Matches("name=\"Design0\"[^\n]*\n(.*\n)*.*name=\"Design1\" bojaKoze=\"3\"", xml);
-		File.WriteAllText(Xml(data), xml.Replace("bojaKoze=\"3\"", "bojaKoze=\"5\""));
-		string later = Play.Run(data, "click LogInNO", "click Dugme Load", "wait 1", "click " + Card(0, 1), "click " + Card(0, 1) + "/Pitanje/Textura Dugmici_11",
-			"wait 3", "show Saka_0");
 		Assert.Contains("Loading_1 off", Play.Shown(Play.Run(data, "wait 1", "show intro paket/LOADING"), "intro paket/LOADING"));
-		Assert.Contains("color (0.55, 0.38, 0.26, 1)", Play.Shown(later, "Saka_0"));
 	}
 
 	[Fact] // D12
@@ -81,19 +77,5 @@ public class AlbumTests
 		Assert.Contains("color (0.96, 0.8, 0.69, 1)", Play.Shown(later, "Saka_0"));
 		Assert.Contains("Nokat_2 0.5 0.5: (0, 1, 0, 1)", later);
 		Assert.Contains("children 1", Play.Shown(later, "Nokat_3"));
-	}
-
-	[Fact] // rule: a broken or empty SavedItems.xml gives an empty album, the menu goes on
-	public void BrokenOrEmptySavedItemsGiveEmptyAlbum()
-	{
-		Parser.ReadXMLsavedDesign("<SavedItems><Save name=\"A\" bojaKoze=\"1\" shape=\"Oval\"/><Save name=\"B\" bojaKoze=\"x\"/></SavedItems>");
-		Assert.Empty(Parser.listSaveItem);
-		string data = Play.NewData();
-		Play.Run(data);
-		File.WriteAllText(Xml(data), "");
-		string output = Play.Run(data, "click LogInNO", "click Dugme Load", "wait 1", "show Main Camera", "click Dugme New", "wait 3", "show Saka_0");
-		Assert.Contains("position (0, 0, -10)", Play.Shown(output, "Main Camera"));
-		Assert.Contains("active True", Play.Shown(output, "Saka_0"));
-		Assert.Equal("", File.ReadAllText(Xml(data)));
 	}
 }

@@ -66,7 +66,7 @@ public static class AnimationExtensions
 		yield break;
 	}
 
-	// Pomera zadrzan klip za frames (od frameCount) kroz nekoliko frejmova (snap albuma).
+	// Pomera zadrzan klip za frames (od frameCount) kroz nekoliko frejmova (snap albuma; stopAtEnd je uvek false).
 	public static IEnumerator Play(this Animation animation, string clip, float frames, float frameCount, bool stopAtEnd)
 	{
 		int brojKoraka = 5;
@@ -75,20 +75,9 @@ public static class AnimationExtensions
 			int prelaz = Pomeri(animation, clip, frames / frameCount / brojKoraka);
 			if (prelaz != 0)
 			{
-				if (animation.GetComponent<LoadKartica>() != null)
-				{
-					animation.GetComponent<LoadKartica>().MyCurrentCardNum -= prelaz * brojRedovaLoad;
-				}
-				else if (animation.GetComponent<ShopKartica>() != null)
-				{
-					animation.GetComponent<ShopKartica>().MyCurrentCardNum -= prelaz * brojRedovaShop;
-				}
+				animation.GetComponent<LoadKartica>().MyCurrentCardNum -= prelaz * brojRedovaLoad;
 			}
 			yield return null;
-		}
-		if (stopAtEnd)
-		{
-			animation.Stop(clip);
 		}
 	}
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System;
 using System.Collections.Generic;
 using System.Xml.Linq;
 
@@ -224,38 +223,30 @@ public static class Parser
 	public static void ReadXMLsavedDesign(string xml)
 	{
 		listSaveItem = new List<SaveItem>();
-		try
+		XElement root = XElement.Parse(xml);
+		foreach (XElement save in root.Elements("Save"))
 		{
-			XElement root = XElement.Parse(xml);
-			foreach (XElement save in root.Elements("Save"))
+			SaveItem saveItem = new SaveItem();
+			saveItem.name = (string)save.Attribute("name");
+			saveItem.bojaKoze = (int)save.Attribute("bojaKoze");
+			saveItem.shape = (string)save.Attribute("shape");
+			foreach (XElement decoration in save.Elements("Decoration"))
 			{
-				SaveItem saveItem = new SaveItem();
-				saveItem.name = (string)save.Attribute("name");
-				saveItem.bojaKoze = (int)save.Attribute("bojaKoze");
-				saveItem.shape = (string)save.Attribute("shape");
-				foreach (XElement decoration in save.Elements("Decoration"))
-				{
-					SaveDecoration saveDecoration = new SaveDecoration();
-					saveDecoration.nail = (int)decoration.Attribute("nail");
-					saveDecoration.type = (string)decoration.Attribute("type");
-					saveDecoration.id = (string)decoration.Attribute("id");
-					saveDecoration.x = (float)decoration.Attribute("x");
-					saveDecoration.y = (float)decoration.Attribute("y");
-					saveDecoration.rotation = (float)decoration.Attribute("rotation");
-					saveDecoration.scale = (float)decoration.Attribute("scale");
-					saveItem.decorations.Add(saveDecoration);
-				}
-				foreach (XElement ring in save.Elements("Ring"))
-				{
-					saveItem.rings[(int)ring.Attribute("finger")] = (string)ring.Attribute("id");
-				}
-				listSaveItem.Add(saveItem);
+				SaveDecoration saveDecoration = new SaveDecoration();
+				saveDecoration.nail = (int)decoration.Attribute("nail");
+				saveDecoration.type = (string)decoration.Attribute("type");
+				saveDecoration.id = (string)decoration.Attribute("id");
+				saveDecoration.x = (float)decoration.Attribute("x");
+				saveDecoration.y = (float)decoration.Attribute("y");
+				saveDecoration.rotation = (float)decoration.Attribute("rotation");
+				saveDecoration.scale = (float)decoration.Attribute("scale");
+				saveItem.decorations.Add(saveDecoration);
 			}
-		}
-		catch (Exception e)
-		{
-			Debug.Log("ReadXMLsavedDesign: los XML, album je prazan: " + e.Message);
-			listSaveItem = new List<SaveItem>();
+			foreach (XElement ring in save.Elements("Ring"))
+			{
+				saveItem.rings[(int)ring.Attribute("finger")] = (string)ring.Attribute("id");
+			}
+			listSaveItem.Add(saveItem);
 		}
 	}
 

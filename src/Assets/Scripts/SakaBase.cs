@@ -119,7 +119,9 @@ public class SakaBase : MonoBehaviour {
 		oblik = shape;
 		for (int i = 1; i <= 5; i++)
 		{
-			GameObject.Find("Nokat_" + i).GetComponent<MeshFilter>().mesh = new Mesh { name = shape };
+			Mesh mesh = new Mesh();
+			mesh.name = shape;
+			GameObject.Find("Nokat_" + i).GetComponent<MeshFilter>().mesh = mesh;
 		}
 		GameObject.Find("Farbanje").GetComponent<FarbanjeManager>().farbanje.ResetTexture();
 		return true;

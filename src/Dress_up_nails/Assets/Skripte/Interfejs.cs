@@ -303,7 +303,9 @@ public class Interfejs : MonoBehaviour {
 						GameObject.Find(Parser.GetInAppHolderName()).GetComponent<InAppLogic>().HideInAppHolder();
 					}
 					else if(releasedItem.name == "AlertClose")
+					{
 						GameObject.Find("PopupAlert").GetComponent<AlertMessage>().HideAlert();
+					}
                     else if (releasedItem.name == "LogInYES")
                     {
                         GameObject.Find("Server").GetComponent<FacebookManager>().HideLogInPopUp();
