@@ -95,6 +95,17 @@ public static class B
 		Anim(go).SetClip(clip, 1f, effect);
 	}
 
+	// off the screen: 20 above where it stands, out of every camera's view
+	static readonly Vector3 Off = new Vector3(0f, 20f, 0f);
+
+	// a control that the clip brings onto the screen when it plays from its start and takes off it at its start again
+	public static void OnScreen(GameObject go, string clip)
+	{
+		Vector3 on = go.transform.localPosition;
+		go.transform.localPosition = on + Off;
+		Clip(go, clip, (g, t) => g.transform.localPosition = t > 0f ? on : on + Off);
+	}
+
 	// the clip's start (atEnd false) or end sends method to target (null: this object)
 	public static void Ev(GameObject go, string clip, bool atEnd, string method, GameObject target = null, string arg = null)
 	{

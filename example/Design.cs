@@ -148,7 +148,7 @@ public static class Design
 		for (int i = 1; i <= 5; i++)
 		{
 			GameObject dugme = B.Btn("Copy dugme_" + i, null, -173.5f + 1.5f * i, -2.75f, 0.8f, 0.5f, null, 0, 40f);
-			B.Anim(dugme);
+			B.OnScreen(dugme, "CopyPaste in");
 			dugme.AddComponent<LineRenderer>().enabled = false;
 			dugme.AddComponent<CopyDugme>();
 		}
@@ -156,7 +156,7 @@ public static class Design
 
 		GameObject poze = B.Go("Poze i pozadine", null, -170f, -4.4f, 40f);
 		ia.pozePozadine = poze;
-		B.Anim(poze);
+		B.OnScreen(poze, "Izlazi interfejs za background");
 		B.Btn("POZE", poze, -2.3f, 0f, 0.9f, 0.5f, "POSES");
 		B.Btn("POZADINE", poze, -1.3f, 0f, 0.9f, 0.5f, "BACKGROUNDS");
 		GameObject pozeRed = B.Go("Poze", poze);
@@ -170,6 +170,7 @@ public static class Design
 		poze.AddComponent<AnimPozePozadine>();
 
 		GameObject photoMeni = B.Go("Photo meni", null, -160.3f, -4.4f, 40f);
+		B.OnScreen(photoMeni, "Izlazi photo dugme");
 		Dogadjaji(photoMeni, kamera, "Izlazi photo dugme");
 		ia.photoMeni = photoMeni;
 		B.Btn("PHOTO", photoMeni, 0f, 0f, 1f, 0.5f);
@@ -297,11 +298,11 @@ public static class Design
 		return holder;
 	}
 
-	// a card that comes out ("Kartica nokti izlazi"); with events its start and end tell InterfejsAnimacije
+	// a card that comes out onto the screen ("Kartica nokti izlazi"); with events its start and end tell InterfejsAnimacije
 	static GameObject Kartica(string name, GameObject holder, GameObject kamera, bool events)
 	{
 		GameObject kartica = B.Go(name, holder);
-		B.Anim(kartica);
+		B.OnScreen(kartica, "Kartica nokti izlazi");
 		if (events)
 		{
 			Dogadjaji(kartica, kamera, "Kartica nokti izlazi");

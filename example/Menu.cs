@@ -46,10 +46,15 @@ public static class Menu
 
 		// language: the chosen flag, and the 20 flags that come out ("Zastava izlazi": renderer on)
 		B.Btn("Izabrana zastava", null, -116.9f, 4.3f, 0.7f, 0.5f, null, 0, 30f);
+		// the 20th is looked up only for its Animation and sprite (LanguageManager maps flags 1..19): no collider
 		for (int i = 1; i <= 20; i++)
 		{
-			GameObject flag = B.Btn("Izabrana zastava" + i, null, -115.9f + 0.75f * ((i - 1) % 10), i <= 10 ? 4.3f : 3.6f, 0.65f, 0.5f, null, 0, 30f);
-			flag.GetComponent<SpriteRenderer>().enabled = false;
+			GameObject flag = B.Go("Izabrana zastava" + i, null, -115.9f + 0.75f * ((i - 1) % 10), i <= 10 ? 4.3f : 3.6f, 30f);
+			if (i < 20)
+			{
+				B.Box(flag, 0.65f, 0.5f);
+			}
+			B.Spr(flag, flag.name, false);
 			B.Clip(flag, "Zastava izlazi", (g, t) => g.GetComponent<SpriteRenderer>().enabled = t > 0f);
 		}
 
@@ -71,12 +76,19 @@ public static class Menu
 	{
 		foreach (string ime in meni)
 		{
-			B.Show(meniPrvi.transform.Find(ime).gameObject, meniNaEkranu);
+			Show(meniPrvi.transform.Find(ime).gameObject, meniNaEkranu);
 		}
 		foreach (string ime in podesavanja)
 		{
-			B.Show(meniPrvi.transform.Find(ime).gameObject, !meniNaEkranu);
+			Show(meniPrvi.transform.Find(ime).gameObject, !meniNaEkranu);
 		}
+	}
+
+	// a hidden button takes no touch: its collider follows its renderer
+	static void Show(GameObject dugme, bool on)
+	{
+		B.Show(dugme, on);
+		dugme.GetComponent<Collider>().enabled = on;
 	}
 
 	// four rows of two saved designs; "Load scroll" moves a row up with its time (the snap row, 90/220, at y 0)

@@ -45,7 +45,7 @@ public class DecorationTests
 	{
 		string o = Play.InPainting("down Nokat_2|move 40 0|up|click Tekst stikeri|wait 2|click StikerInterface_0|click Place|wait 1|click Hand|wait 1|click Copy|wait 2"
 			+ "|click Copy dugme_2|click Copy dugme_4|pixel Nokat_4 0.5 0.5|pixel Nokat_4 0.3 0.5|pixel Nokat_3 0.5 0.5|show Nokat_2|show Nokat_3|show Nokat_4"
-			+ "|click Copy paste|wait 2|show Main Camera");
+			+ "|click Copy paste|wait 2|click Copy dugme_2|show Main Camera");
 		Assert.Equal(new[] { "(1, 0, 0, 1)", "(1, 1, 1, 1)", "(1, 1, 1, 1)" }, new[] { "4 0.5 0.5", "4 0.3 0.5", "3 0.5 0.5" }.Select(p => Play.Seen(o, "pixel Nokat_" + p)[0]));
 		Assert.Contains("children 1, text -, renderers self on, StikerInstanca(Clone) on", Play.Seen(o, "Nokat_4")[0]);
 		Assert.Contains("children 1, text -, renderers self on, StikerInstanca(Clone) on", Play.Seen(o, "Nokat_2")[0]);

@@ -65,7 +65,8 @@ public class ServicesTests
 	{
 		string o = Play.Run(Play.NewData(), "click LogInNO", "click Dugme New", "wait 3", "click Money", "click Log in", "click AlertClose",
 			"click Visit", "send Server OnApplicationPause false", "send Server OnApplicationPause false", "click MaskaInAppInterface",
-			"click PHOTO", "wait 1", "click share3", "type On FB", "key Return", "show PopupAlert", "show Money");
+			"click Next", "wait 2", "click Next", "wait 2", "click Next", "wait 2", "click PHOTO", "wait 1", "click share3", "type On FB", "key Return",
+			"show PopupAlert", "show Money");
 		Assert.Contains("OpenURL fb://page/", o);
 		Assert.Contains("\"Image Posted!\"", Play.Shown(o, "PopupAlert"));
 		Assert.Contains("text \"420\"", Play.Shown(o, "Money"));
@@ -75,9 +76,9 @@ public class ServicesTests
 	public void ShareOneAndTwoReachAndroidWithPhotoAndTextPanelsClose()
 	{
 		string data = Play.NewData();
-		string o = Play.Run(data, "click LogInNO", "click Dugme New", "wait 3", "click PHOTO", "wait 1", "click share1", "type Hello nails",
-			"key Return", "click share2", "key Return", "click share3", "click TextEditor", "show TextEditor", "click share3", "key Escape",
-			"show TextEditor", "click PHOTO MODE SHARE", "show PHOTO MODE SHARE");
+		string o = Play.Run(data, "click LogInNO", "click Dugme New", "wait 3", "click Next", "wait 2", "click Next", "wait 2", "click Next", "wait 2",
+			"click PHOTO", "wait 1", "click share1", "type Hello nails", "key Return", "click share2", "key Return", "click share3", "click TextEditor",
+			"show TextEditor", "click share3", "key Escape", "show TextEditor", "click PHOTO MODE SHARE", "show PHOTO MODE SHARE");
 		Assert.Contains("Android: ShareToInstagram " + data + "/SaveForShare.png Hello nails", o);
 		Assert.Contains("Android: ShareToTwitter " + data + "/SaveForShare.png Look at", o);
 		Assert.All(Play.Seen(o, "TextEditor"), l => Assert.Contains("position (-161.155, 33.387,", l));
@@ -90,7 +91,8 @@ public class ServicesTests
 		FB.LogOut();
 		Host.Start(Play.NewData());
 		FB.nextLoginResult = "error";
-		string o = In("click LogInYES", "show PopupAlert", "click AlertClose", "click Dugme New", "wait 3", "click PHOTO", "wait 1");
+		string o = In("click LogInYES", "show PopupAlert", "click AlertClose", "click Dugme New", "wait 3", "click Next", "wait 2", "click Next", "wait 2",
+			"click Next", "wait 2", "click PHOTO", "wait 1");
 		Assert.Contains("\"Login Error\"", Play.Shown(o, "PopupAlert"));
 		FacebookManager fb = GameObject.Find("Server").GetComponent<FacebookManager>();
 		FB.LogInWithPublishPermissions(new[] { "email", "publish_actions" });

@@ -14,8 +14,8 @@ public class StepsTests
 	[Fact] // M7
 	public void EscapeOnMenuClosesSettingsAndAlbumElseShowsExitAd()
 	{
-		string o = Play.Run(Play.NewData(), "click LogInNO", "click Dugme inventori", "wait 1", "key Escape", "wait 1", "show Dugme Load",
-			"click Dugme Load", "wait 2", "key Escape", "wait 2", "show Main Camera", "key Escape");
+		string o = Play.Run(Play.NewData(), "click LogInNO", "click Dugme inventori", "wait 1", "click Dugme Back", "click AlertClose", "key Escape", "wait 1",
+			"show Dugme Load", "click Dugme Load", "wait 2", "key Escape", "wait 2", "show Main Camera", "key Escape");
 		Assert.Contains("renderers self on", Play.Shown(o, "Dugme Load"));
 		Assert.Contains("position (0, 0, -10)", Play.Shown(o, "Main Camera"));
 		Assert.Single(o.Split('\n'), l => l.StartsWith("Android: startAction Exit"));

@@ -88,7 +88,7 @@ public class InterfejsMain : MonoBehaviour {
             }
             else if (GameObject.Find("MENI prvi").transform.Find("Dugme Load").GetComponent<Renderer>().enabled == false)
             {
-                releasedItem.transform.parent.GetComponent<Animation>().PlayFromEnd("Settings izlazi");
+                GameObject.Find("MENI prvi").GetComponent<Animation>().PlayFromEnd("Settings izlazi");
             }
             else
             {
