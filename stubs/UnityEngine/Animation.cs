@@ -14,12 +14,6 @@ namespace UnityEngine
 		internal Action<GameObject, float> effect;
 		internal List<AnimationEvent> events = new List<AnimationEvent>();
 
-		public float time
-		{
-			get { return normalizedTime * length; }
-			set { normalizedTime = length > 0f ? value / length : 0f; }
-		}
-		public bool enabled { get { return playing; } set { playing = value; } }
 		internal AnimationState Copy() { return (AnimationState)MemberwiseClone(); }
 	}
 
@@ -79,10 +73,6 @@ namespace UnityEngine
 			AnimationState s = this[name];
 			s.playing = false;
 			s.normalizedTime = 0f;
-		}
-		public void Stop()
-		{
-			foreach (AnimationState s in states) { s.playing = false; s.normalizedTime = 0f; }
 		}
 
 		public bool IsPlaying(string name)

@@ -10,7 +10,7 @@ namespace UnityEngine
 	{
 		internal bool awoken, started;
 
-		public Coroutine StartCoroutine(IEnumerator routine) { return Scheduler.Start(this, routine, null, false); }
+		public Coroutine StartCoroutine(IEnumerator routine) { return Scheduler.Start(this, routine, null); }
 		public Coroutine StartCoroutine(string methodName) { return StartByName(methodName, null, false); }
 		public Coroutine StartCoroutine(string methodName, object value) { return StartByName(methodName, value, true); }
 
@@ -26,7 +26,7 @@ namespace UnityEngine
 						: Convert.ChangeType(value, ps[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture) };
 				if (!CanStart()) return null;
 				var routine = (IEnumerator)Engine.Call(m, this, args);
-				return Scheduler.Start(this, routine, methodName, false);
+				return Scheduler.Start(this, routine, methodName);
 			}
 			Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
 			return null;
@@ -40,15 +40,8 @@ namespace UnityEngine
 		}
 
 		public void StopCoroutine(string methodName) { Scheduler.Stop(this, co => co.method == methodName); }
-		public void StopCoroutine(IEnumerator routine) { Scheduler.Stop(this, co => co.routine == routine); }
-		public void StopCoroutine(Coroutine routine) { Scheduler.Stop(this, co => co == routine); }
-		public void StopAllCoroutines() { Scheduler.StopAll(this); }
 
 		public void Invoke(string methodName, float time) { Scheduler.invokes.Add(new Scheduler.Pending { owner = this, method = methodName, at = Time.t + time }); }
-		public void CancelInvoke() { Scheduler.invokes.RemoveAll(p => p.owner == (object)this); }
-		public void CancelInvoke(string methodName) { Scheduler.invokes.RemoveAll(p => p.owner == (object)this && p.method == methodName); }
-		public bool IsInvoking() { return Scheduler.invokes.Exists(p => p.owner == (object)this); }
-		public bool IsInvoking(string methodName) { return Scheduler.invokes.Exists(p => p.owner == (object)this && p.method == methodName); }
 
 		public static void print(object message) { Debug.Log(message); }
 	}
@@ -68,19 +61,17 @@ namespace UnityEngine
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
 		internal string method;
-		internal bool done, nested;
+		internal bool done;
 		internal Scheduler.Wait wait;
 		internal double resumeAt;
 		internal int yieldFrame;
 		internal long yieldStamp;
-		internal Coroutine waitingOn;
-		internal AsyncOperation operation;
 	}
 
 	// Runs coroutines and Invokes for Player.Frame.
 	internal static class Scheduler
 	{
-		internal enum Wait { None, NextFrame, Seconds, EndOfFrame, Coroutine, Operation }
+		internal enum Wait { None, NextFrame, Seconds, EndOfFrame }
 
 		internal class Pending { internal MonoBehaviour owner; internal string method; internal double at; }
 
@@ -88,10 +79,10 @@ namespace UnityEngine
 		internal static readonly List<Pending> invokes = new List<Pending>();
 		static long stamp;
 
-		internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine, string method, bool nested)
+		internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine, string method)
 		{
-			if (routine == null || (!nested && !owner.CanStart())) return null;
-			var co = new Coroutine { owner = owner, routine = routine, method = method, nested = nested };
+			if (routine == null || !owner.CanStart()) return null;
+			var co = new Coroutine { owner = owner, routine = routine, method = method };
 			running.Add(co);
 			Step(co);
 			return co;
@@ -106,35 +97,22 @@ namespace UnityEngine
 		// Runs the coroutine to its next yield and records what it waits for.
 		static void Step(Coroutine co)
 		{
-			while (true)
+			if (co.done) return;
+			if (!Alive(co)) { Finish(co); return; }
+			co.wait = Wait.None;
+			bool more;
+			try { more = co.routine.MoveNext(); }
+			catch (Exception e) { Engine.LogException(e); Finish(co); return; }
+			if (!more) { Finish(co); return; }
+			if (co.done) return;
+			object y = co.routine.Current;
+			co.yieldFrame = Time.frameCount;
+			co.yieldStamp = stamp;
+			switch (y)
 			{
-				if (co.done) return;
-				if (!Alive(co)) { Kill(co); return; }
-				co.wait = Wait.None;
-				bool more;
-				try { more = co.routine.MoveNext(); }
-				catch (Exception e) { Engine.LogException(e); Finish(co); return; }
-				if (!more) { Finish(co); return; }
-				if (co.done) return;
-				object y = co.routine.Current;
-				co.yieldFrame = Time.frameCount;
-				co.yieldStamp = stamp;
-				switch (y)
-				{
-					case WaitForSeconds w: co.wait = Wait.Seconds; co.resumeAt = Time.t + w.seconds; return;
-					case WaitForEndOfFrame _: co.wait = Wait.EndOfFrame; return;
-					case Coroutine c:
-						if (c.done) continue;
-						co.wait = Wait.Coroutine; co.waitingOn = c; return;
-					case IEnumerator e:
-						Coroutine child = Start(co.owner, e, null, true);
-						if (child == null || child.done) continue;
-						co.wait = Wait.Coroutine; co.waitingOn = child; return;
-					case AsyncOperation op:
-						if (op.isDone) continue;
-						co.wait = Wait.Operation; co.operation = op; return;
-					default: co.wait = Wait.NextFrame; return;
-				}
+				case WaitForSeconds w: co.wait = Wait.Seconds; co.resumeAt = Time.t + w.seconds; return;
+				case WaitForEndOfFrame _: co.wait = Wait.EndOfFrame; return;
+				default: co.wait = Wait.NextFrame; return;
 			}
 		}
 
@@ -142,21 +120,12 @@ namespace UnityEngine
 		{
 			co.done = true;
 			running.Remove(co);
-			foreach (Coroutine waiter in running.ToArray())
-				if (!waiter.done && waiter.wait == Wait.Coroutine && waiter.waitingOn == co) Step(waiter);
-		}
-
-		static void Kill(Coroutine co)
-		{
-			co.done = true;
-			running.Remove(co);
-			if (co.waitingOn != null && co.waitingOn.nested && !co.waitingOn.done) Kill(co.waitingOn);
 		}
 
 		internal static void Stop(MonoBehaviour owner, Predicate<Coroutine> which)
 		{
 			foreach (Coroutine co in running.ToArray())
-				if (co.owner == (object)owner && !co.done && which(co)) Kill(co);
+				if (co.owner == (object)owner && !co.done && which(co)) Finish(co);
 		}
 
 		internal static void StopAll(MonoBehaviour owner) { Stop(owner, co => true); }
@@ -174,10 +143,9 @@ namespace UnityEngine
 			foreach (Coroutine co in running.ToArray())
 			{
 				if (co.done || co.yieldStamp >= phase) continue;
-				if (!Alive(co)) { Kill(co); continue; }
+				if (!Alive(co)) { Finish(co); continue; }
 				bool due = co.wait == Wait.NextFrame && co.yieldFrame < Time.frameCount
-					|| co.wait == Wait.Seconds && co.yieldFrame < Time.frameCount && Time.t >= co.resumeAt - 1e-6
-					|| co.wait == Wait.Operation && co.operation.isDone;
+					|| co.wait == Wait.Seconds && co.yieldFrame < Time.frameCount && Time.t >= co.resumeAt - 1e-6;
 				if (due) Step(co);
 			}
 		}

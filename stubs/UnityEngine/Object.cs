@@ -1,6 +1,5 @@
 // Stand-in for UnityEngine (plain, no rendering): Object, GameObject, Component, Behaviour, attributes.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 
@@ -42,18 +41,8 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original)
 		{
-			if (original is GameObject g) return Engine.CloneTree(g);
-			if (original is Component c)
-			{
-				GameObject copy = Engine.CloneTree(c.gameObject);
-				return copy.comps[c.gameObject.comps.FindIndex(x => (object)x == c)];
-			}
-			if (original is Material m) return new Material(m) { name = m.name + "(Clone)" };
-			Object o = original.ShallowClone();
-			o.name = original.name + "(Clone)";
-			return o;
+			return Engine.CloneTree((GameObject)original);
 		}
-		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
 
 		public static Object[] FindObjectsOfType(Type type)
 		{
@@ -84,7 +73,6 @@ namespace UnityEngine
 		public Transform transform { get; private set; }
 		public GameObject gameObject { get { return this; } }
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -153,8 +141,7 @@ namespace UnityEngine
 		public Component AddComponent(Type type)
 		{
 			foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (Type needed in new[] { req.m_Type0, req.m_Type1 })
-					if (needed != null && GetComponent(needed) == null) AddComponent(needed);
+				if (GetComponent(req.m_Type0) == null) AddComponent(req.m_Type0);
 			var c = (Component)Activator.CreateInstance(type, true);
 			c.go = this;
 			comps.Add(c);
@@ -178,12 +165,6 @@ namespace UnityEngine
 		public override string name { get { return go?.name; } set { if ((object)go != null) go.name = value; } }
 
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return go.GetComponent(type); }
-		public T[] GetComponents<T>() { return go.GetComponents<T>(); }
-		public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) { return go.GetComponentsInChildren<T>(includeInactive); }
-		public void SendMessage(string methodName) { go.SendMessage(methodName); }
-		public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
 
 		// After Instantiate copied this component field by field: make private copies of owned state.
 		internal virtual void OnCloned(Dictionary<Object, Object> map) { }
@@ -198,9 +179,8 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
 	public sealed class RequireComponent : Attribute
 	{
-		public Type m_Type0, m_Type1;
+		public Type m_Type0;
 		public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-		public RequireComponent(Type requiredComponent, Type requiredComponent2) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; }
 	}
 
 	// The scene: every live GameObject in creation order, pending destroys, Awake, SendMessage, Instantiate.
@@ -376,7 +356,7 @@ namespace UnityEngine
 			}
 		}
 
-		// Instantiate: a copy of the hierarchy, references inside it pointing into the copy, then Awake.
+		// Instantiate: a copy of the hierarchy, then Awake.
 		internal static GameObject CloneTree(GameObject src)
 		{
 			var map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
@@ -384,7 +364,6 @@ namespace UnityEngine
 			foreach (Object copy in new List<Object>(map.Values))
 			{
 				if (!(copy is Component c) || c is Transform) continue;
-				Remap(c, map);
 				c.OnCloned(map);
 			}
 			root.transform.localPosition = src.transform.position;
@@ -421,35 +400,6 @@ namespace UnityEngine
 			foreach (Transform child in src.transform.children.ToArray())
 				if (!child.gameObject.destroyed) CopyObject(child.gameObject, go, map, false);
 			return go;
-		}
-
-		static void Remap(Component c, Dictionary<Object, Object> map)
-		{
-			for (Type t = c.GetType(); t != null && t != typeof(Component); t = t.BaseType)
-			{
-				foreach (FieldInfo f in t.GetFields(All))
-				{
-					object v = f.GetValue(c);
-					if (v is Object o)
-					{
-						if (map.TryGetValue(o, out Object mapped)) f.SetValue(c, mapped);
-					}
-					else if (v is Array arr && typeof(Object).IsAssignableFrom(arr.GetType().GetElementType()))
-					{
-						var copy = (Array)arr.Clone();
-						for (int i = 0; i < copy.Length; i++)
-							if (copy.GetValue(i) is Object e && map.TryGetValue(e, out Object m)) copy.SetValue(m, i);
-						f.SetValue(c, copy);
-					}
-					else if (v is IList list && v.GetType().IsGenericType
-						&& typeof(Object).IsAssignableFrom(v.GetType().GetGenericArguments()[0]))
-					{
-						var copy = (IList)Activator.CreateInstance(v.GetType());
-						foreach (object e in list) copy.Add(e is Object eo && map.TryGetValue(eo, out Object m) ? m : e);
-						f.SetValue(c, copy);
-					}
-				}
-			}
 		}
 	}
 }

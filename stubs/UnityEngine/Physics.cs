@@ -25,7 +25,7 @@ namespace UnityEngine
 		}
 
 		// From that point on the camera's plane, looking +z.
-		public Ray ScreenPointToRay(Vector3 p) { return new Ray(ScreenToWorldPoint(new Vector3(p.x, p.y, 0f)), Vector3.forward); }
+		public Ray ScreenPointToRay(Vector3 p) { return new Ray(ScreenToWorldPoint(new Vector3(p.x, p.y, 0f))); }
 	}
 
 	public class Collider : Component
@@ -58,8 +58,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public Vector3 point;
-		public float distance;
 		public Vector2 textureCoord;
 		public Transform transform { get { return (object)collider == null ? null : collider.transform; } }
 	}
@@ -68,7 +66,6 @@ namespace UnityEngine
 	{
 		const int DefaultRaycastLayers = -5; // every layer but Ignore Raycast
 
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray, out hitInfo, float.PositiveInfinity, DefaultRaycastLayers); }
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { return Raycast(ray, out hitInfo, maxDistance, DefaultRaycastLayers); }
 
 		// The nearest enabled collider of an active object on a layer in the mask whose box holds the ray's x, y,
@@ -99,8 +96,6 @@ namespace UnityEngine
 			if (best == null) return false;
 			Vector3 lo = bestBox.min, size = bestBox.size;
 			hitInfo.collider = best;
-			hitInfo.point = new Vector3(o.x, o.y, bestBox.center.z);
-			hitInfo.distance = bestBox.center.z - o.z;
 			hitInfo.textureCoord = new Vector2(size.x > 0 ? (o.x - lo.x) / size.x : 0f, size.y > 0 ? (o.y - lo.y) / size.y : 0f);
 			return true;
 		}

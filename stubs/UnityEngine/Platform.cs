@@ -105,10 +105,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class AsyncOperation : YieldInstruction
-	{
-		public bool isDone { get; internal set; }
-	}
+	public class AsyncOperation : YieldInstruction { }
 
 	public static class Application
 	{
@@ -124,9 +121,7 @@ namespace UnityEngine
 			}
 			set { dataPath = value; }
 		}
-		public static int loadedLevel { get; internal set; }
 		internal static int pendingLevel = -1;
-		internal static AsyncOperation pendingOperation;
 
 		public static void OpenURL(string url) { Console.WriteLine("OpenURL " + url); }
 
@@ -134,8 +129,7 @@ namespace UnityEngine
 		public static AsyncOperation LoadLevelAsync(int index)
 		{
 			pendingLevel = index;
-			pendingOperation = new AsyncOperation();
-			return pendingOperation;
+			return new AsyncOperation();
 		}
 	}
 
@@ -158,7 +152,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Console.WriteLine(message == null ? "Null" : message.ToString()); }
-		public static void LogWarning(object message) { Log(message); }
 		public static void LogError(object message) { Log(message); }
 	}
 
@@ -182,8 +175,7 @@ namespace UnityEngine
 	// The Android side: a call is printed as `Android: <method> <args>`.
 	public class AndroidJavaObject : IDisposable
 	{
-		public readonly string className;
-		public AndroidJavaObject(string className, params object[] args) { this.className = className; }
+		public AndroidJavaObject(string className, params object[] args) { }
 
 		public void Call(string methodName, params object[] args)
 		{

@@ -22,7 +22,6 @@ namespace UnityEngine
 				foreach (Component c in go.comps)
 					if (c is MonoBehaviour mb) kept.Add(mb);
 			}
-			Application.loadedLevel = level;
 			Engine.buildList.Clear();
 			Engine.building = true;
 			try { LevelBuilder?.Invoke(level); }
@@ -45,7 +44,7 @@ namespace UnityEngine
 			{
 				if (mb.started || !Runs(mb)) continue;
 				mb.started = true;
-				if (Engine.Run(mb, "Start") is System.Collections.IEnumerator routine) mb.StartCoroutine(routine);
+				Engine.Run(mb, "Start");
 			}
 			foreach (MonoBehaviour mb in Behaviours())
 				if (mb.started && Runs(mb)) Engine.Run(mb, "Update");
@@ -57,10 +56,8 @@ namespace UnityEngine
 			if (Application.pendingLevel >= 0)
 			{
 				int level = Application.pendingLevel;
-				AsyncOperation op = Application.pendingOperation;
 				Application.pendingLevel = -1;
 				LoadLevel(level);
-				op.isDone = true;
 			}
 			Input.EndFrame();
 		}

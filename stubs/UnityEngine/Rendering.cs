@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine (plain, no rendering): renderers, materials, meshes, text, sprites, sound and particle counters.
+// Stand-in for UnityEngine (plain, no rendering): renderers, materials, meshes, text, sprites, a sound counter, particles.
 using System;
 using System.Collections.Generic;
 
@@ -32,12 +32,6 @@ namespace UnityEngine
 
 		public Material[] materials
 		{
-			get
-			{
-				for (int i = 0; i < mats.Length; i++)
-					if (!owned[i] && (object)mats[i] != null) { mats[i] = new Material(mats[i]); owned[i] = true; }
-				return (Material[])mats.Clone();
-			}
 			set { mats = (Material[])value.Clone(); owned = new bool[mats.Length]; }
 		}
 
@@ -72,7 +66,6 @@ namespace UnityEngine
 	public class SpriteRenderer : Renderer
 	{
 		public Sprite sprite;
-		public Color color = Color.white;
 	}
 
 	public class LineRenderer : Renderer
@@ -145,13 +138,11 @@ namespace UnityEngine
 		public string text = "";
 		public Font font;
 		public float characterSize = 1f;
-		public Color color = Color.white;
 	}
 
 	public class ParticleSystem : Component
 	{
-		public int emitted;
-		public void Emit(int count) { emitted += count; }
+		public void Emit(int count) { }
 	}
 
 	public class Animator : Behaviour
@@ -162,11 +153,8 @@ namespace UnityEngine
 		internal override void OnCloned(Dictionary<Object, Object> map) { ints = new Dictionary<string, int>(ints); }
 	}
 
-	public class AudioClip : Object { }
-
 	public class AudioSource : Behaviour
 	{
-		public AudioClip clip;
 		public int played;
 		public void Play() { played++; }
 	}

@@ -70,7 +70,6 @@ namespace UnityEngine
 		}
 
 		public void Apply() { }
-		public void Apply(bool updateMipmaps) { }
 		public void Apply(bool updateMipmaps, bool makeNoLongerReadable) { }
 
 		// Nothing is drawn here, so there is no screen to read: the pixels stay as they are.
@@ -102,14 +101,13 @@ namespace UnityEngine
 			return png.ToArray();
 		}
 
-		// Reads an 8-bit PNG (grey, RGB, palette, grey+alpha, RGBA; not interlaced); the texture takes its size.
+		// Reads an 8-bit RGB or RGBA PNG with unfiltered rows (as EncodeToPNG writes it); the texture takes its size.
 		public bool LoadImage(byte[] data)
 		{
 			try
 			{
 				if (data == null || data.Length < 8 || data[0] != 137 || data[1] != 80 || data[2] != 78 || data[3] != 71) return false;
 				int pos = 8, iw = 0, ih = 0, depth = 0, type = 0, interlace = 0;
-				byte[] palette = null, trns = null;
 				var idat = new MemoryStream();
 				while (pos + 8 <= data.Length)
 				{
@@ -121,13 +119,11 @@ namespace UnityEngine
 						iw = ReadBigEndian(data, start); ih = ReadBigEndian(data, start + 4);
 						depth = data[start + 8]; type = data[start + 9]; interlace = data[start + 12];
 					}
-					else if (kind == "PLTE") palette = Slice(data, start, len);
-					else if (kind == "tRNS") trns = Slice(data, start, len);
 					else if (kind == "IDAT") idat.Write(data, start, len);
 					else if (kind == "IEND") break;
 					pos = start + len + 4;
 				}
-				int channels = type == 0 ? 1 : type == 2 ? 3 : type == 3 ? 1 : type == 4 ? 2 : type == 6 ? 4 : 0;
+				int channels = type == 2 ? 3 : type == 6 ? 4 : 0;
 				if (depth != 8 || channels == 0 || interlace != 0 || iw <= 0 || ih <= 0) return false;
 				idat.Position = 0;
 				var inflated = new MemoryStream();
@@ -135,68 +131,22 @@ namespace UnityEngine
 				byte[] raw = inflated.ToArray();
 				int stride = iw * channels;
 				if (raw.Length < (stride + 1) * ih) return false;
-				var prev = new byte[stride];
-				var cur = new byte[stride];
 				var pixels = new byte[iw * ih * 4];
 				for (int r = 0; r < ih; r++)
 				{
-					int filter = raw[r * (stride + 1)];
-					Buffer.BlockCopy(raw, r * (stride + 1) + 1, cur, 0, stride);
-					Unfilter(filter, cur, prev, channels);
 					int y = ih - 1 - r;
 					for (int x = 0; x < iw; x++)
 					{
-						int o = (y * iw + x) * 4, i = x * channels;
-						byte cr, cg, cb, ca = 255;
-						switch (type)
-						{
-							case 0: cr = cg = cb = cur[i]; break;
-							case 4: cr = cg = cb = cur[i]; ca = cur[i + 1]; break;
-							case 3:
-								int p = cur[i];
-								cr = palette[p * 3]; cg = palette[p * 3 + 1]; cb = palette[p * 3 + 2];
-								if (trns != null && p < trns.Length) ca = trns[p];
-								break;
-							case 2: cr = cur[i]; cg = cur[i + 1]; cb = cur[i + 2]; break;
-							default: cr = cur[i]; cg = cur[i + 1]; cb = cur[i + 2]; ca = cur[i + 3]; break;
-						}
-						pixels[o] = cr; pixels[o + 1] = cg; pixels[o + 2] = cb; pixels[o + 3] = ca;
+						int o = (y * iw + x) * 4, i = r * (stride + 1) + 1 + x * channels;
+						pixels[o] = raw[i]; pixels[o + 1] = raw[i + 1]; pixels[o + 2] = raw[i + 2];
+						pixels[o + 3] = type == 6 ? raw[i + 3] : (byte)255;
 					}
-					var t = prev; prev = cur; cur = t;
 				}
 				w = iw; h = ih; px = pixels;
-				format = type == 2 || type == 0 ? TextureFormat.RGB24 : TextureFormat.RGBA32;
+				format = type == 2 ? TextureFormat.RGB24 : TextureFormat.RGBA32;
 				return true;
 			}
 			catch (Exception) { return false; }
-		}
-
-		static void Unfilter(int filter, byte[] cur, byte[] prev, int bpp)
-		{
-			for (int i = 0; i < cur.Length; i++)
-			{
-				int a = i >= bpp ? cur[i - bpp] : 0, b = prev[i], c = i >= bpp ? prev[i - bpp] : 0;
-				int add;
-				switch (filter)
-				{
-					case 1: add = a; break;
-					case 2: add = b; break;
-					case 3: add = (a + b) / 2; break;
-					case 4:
-						int p = a + b - c, pa = Math.Abs(p - a), pb = Math.Abs(p - b), pc = Math.Abs(p - c);
-						add = pa <= pb && pa <= pc ? a : pb <= pc ? b : c;
-						break;
-					default: add = 0; break;
-				}
-				cur[i] = (byte)(cur[i] + add);
-			}
-		}
-
-		static byte[] Slice(byte[] data, int start, int len)
-		{
-			var s = new byte[len];
-			Buffer.BlockCopy(data, start, s, 0, len);
-			return s;
 		}
 
 		static void BigEndian(byte[] b, int at, int v)

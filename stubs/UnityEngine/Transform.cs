@@ -38,22 +38,10 @@ namespace UnityEngine
 		public Vector3 eulerAngles
 		{
 			get { return (object)_parent == null ? _localEulerAngles : _parent.eulerAngles + _localEulerAngles; }
-			set { _localEulerAngles = (object)_parent == null ? value : value - _parent.eulerAngles; }
 		}
 
 		// Setting the parent keeps localPosition/localScale as they are (the scripts set them right after).
 		public Transform parent { get { return _parent; } set { Attach(value); } }
-
-		public void SetParent(Transform p) { SetParent(p, true); }
-		public void SetParent(Transform p, bool worldPositionStays)
-		{
-			Vector3 pos = position, scale = lossyScale;
-			Attach(p);
-			if (!worldPositionStays) return;
-			position = pos;
-			Vector3 ps = (object)_parent == null ? Vector3.one : _parent.lossyScale;
-			_localScale = new Vector3(ps.x != 0 ? scale.x / ps.x : scale.x, ps.y != 0 ? scale.y / ps.y : scale.y, ps.z != 0 ? scale.z / ps.z : scale.z);
-		}
 
 		internal void Attach(Transform p)
 		{
