@@ -1,6 +1,7 @@
 // Stand-in for the Facebook SDK for Unity (namespace Facebook.Unity): a sign-in service without a network.
 // Init calls back at once; a log-in grants what it asks for; "/me/permissions" lists what was granted;
-// "me/photos" posts only with publish_actions; Canvas.Pay (billing) never pays.
+// "me/photos" posts the image of a form's "photo" field, only with publish_actions, each post with its own id;
+// Canvas.Pay (billing) never pays.
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
@@ -60,6 +61,7 @@ namespace Facebook.Unity
 		public static string nextLoginResult;
 
 		static List<string> granted = new List<string>();
+		static int posts;
 
 		public static bool IsLoggedIn { get; private set; }
 
@@ -145,13 +147,18 @@ namespace Facebook.Unity
 			}
 			else if (path == "me/photos" && method == HttpMethod.POST)
 			{
-				if (granted.Contains("publish_actions"))
+				if (!granted.Contains("publish_actions"))
 				{
-					result = new Result(null, "{\"id\":\"1\",\"post_id\":\"1\"}");
+					result = new Result("Requires publish_actions permission", "{\"error\":\"Requires publish_actions permission\"}");
+				}
+				else if (formData == null || !formData.binaryData.TryGetValue("photo", out byte[] photo) || !new Texture2D(2, 2).LoadImage(photo))
+				{
+					result = new Result("Requires upload file", "{\"error\":\"Requires upload file\"}");
 				}
 				else
 				{
-					result = new Result("Requires publish_actions permission", "{\"error\":\"Requires publish_actions permission\"}");
+					posts++;
+					result = new Result(null, "{\"id\":\"" + posts + "\",\"post_id\":\"" + posts + "\"}");
 				}
 			}
 			else

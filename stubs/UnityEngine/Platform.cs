@@ -157,19 +157,10 @@ namespace UnityEngine
 
 	public class WWWForm
 	{
-		public readonly Dictionary<string, string> fields = new Dictionary<string, string>();
 		public readonly Dictionary<string, byte[]> binaryData = new Dictionary<string, byte[]>();
-		public readonly Dictionary<string, string> fileNames = new Dictionary<string, string>();
-		public readonly Dictionary<string, string> mimeTypes = new Dictionary<string, string>();
 
-		public void AddField(string fieldName, string value) { fields[fieldName] = value; }
-		public void AddBinaryData(string fieldName, byte[] contents, string fileName, string mimeType)
-		{
-			binaryData[fieldName] = contents;
-			fileNames[fieldName] = fileName;
-			mimeTypes[fieldName] = mimeType;
-		}
-		public void AddBinaryData(string fieldName, byte[] contents, string fileName) { AddBinaryData(fieldName, contents, fileName, "application/octet-stream"); }
+		public void AddField(string fieldName, string value) { }
+		public void AddBinaryData(string fieldName, byte[] contents, string fileName) { binaryData[fieldName] = contents; }
 	}
 
 	// The Android side: a call is printed as `Android: <method> <args>`.
