@@ -18,7 +18,7 @@ public class AlbumTests
 	}
 
 	[Fact] // M1
-	public void FirstStartMakesStarterDesignsLaterStartReadsThemBack()
+	public void FirstStartMakesStarterDesignsLaterStartSkipsIntro()
 	{
 		string data = Play.NewData();
 		Assert.Contains("Loading_1 on", Play.Shown(Play.Run(data, "wait 1", "show intro paket/LOADING"), "intro paket/LOADING"));
