@@ -86,27 +86,25 @@ public class ServicesTests
 	}
 
 	[Fact] // M6 failed log-in, S4 share permission branches
-	public void FailedLogInAlertsAndSharePostAsksPublishOnceWithoutLooping()
+	public void FailedLogInAlertsAndSharePostAsksPublishOnceEachShare()
 	{
 		FB.LogOut();
 		Host.Start(Play.NewData());
+		FacebookManager fb = GameObject.Find("Server").GetComponent<FacebookManager>();
+		fb.ShowLogInPopUp(); // the manager kept from an earlier test in this process shows it only at its own start
 		FB.nextLoginResult = "error";
 		string o = In("click LogInYES", "show PopupAlert", "click AlertClose", "click Dugme New", "wait 3", "click Next", "wait 2", "click Next", "wait 2",
 			"click Next", "wait 2", "click PHOTO", "wait 1");
 		Assert.Contains("\"Login Error\"", Play.Shown(o, "PopupAlert"));
-		FacebookManager fb = GameObject.Find("Server").GetComponent<FacebookManager>();
-		FB.LogInWithPublishPermissions(new[] { "email", "publish_actions" });
-		FB.nextLoginResult = "cancel";
-		fb.SharePost();
-		Assert.Contains("\"Image Posted!\"", Play.Shown(In("show PopupAlert"), "PopupAlert"));
-		FB.LogOut();
-		FB.nextLoginResult = null;
 		FB.LogInWithReadPermissions(new[] { "email" });
-		FB.nextLoginResult = "cancel";
+		for (int i = 0; i < 2; i++)
+		{
+			FB.nextLoginResult = "cancel";
+			fb.SharePost();
+			Assert.Contains("\"Login successfull\"", Play.Shown(In("wait 1", "show PopupAlert"), "PopupAlert"));
+		}
 		fb.SharePost();
-		Assert.Contains("\"Login successfull\"", Play.Shown(In("show PopupAlert"), "PopupAlert"));
-		fb.SharePost();
-		Assert.Contains("\"Image Posted!\"", Play.Shown(In("show PopupAlert"), "PopupAlert"));
+		Assert.Contains("\"Image Posted!\"", Play.Shown(In("wait 1", "show PopupAlert"), "PopupAlert"));
 		FB.LogOut();
 	}
 
@@ -117,6 +115,7 @@ public class ServicesTests
 		Host.Start(data);
 		Assert.Contains("Android: startAction Exit", In("click LogInNO", "key Escape"));
 		GameObject.Find("ZenvirixCMS").GetComponent<ZenvirixCMS>().InAppPurchased("RemoveAds");
+		GameObject.Find("ZenvirixCMS").GetComponent<ZenvirixCMS>().GetValueFromServerWithValues(3, 7);
 		FacebookManager fb = GameObject.Find("Server").GetComponent<FacebookManager>();
 		FB.LogInWithReadPermissions(new[] { "email" });
 		fb.BuyInApp("medium");

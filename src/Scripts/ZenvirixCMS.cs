@@ -310,7 +310,7 @@ public class ZenvirixCMS : MonoBehaviour
 	[System.ObsoleteAttribute]
 	public void GetValueFromServerWithValues(int option_ID, int field_ID)
 	{
-		statusText = "Kliknut je GetValueFromServer sa optionID-jem: " + this.optionID.ToString() + " , i fieldID-jem: " + this.fieldID.ToString();
+		statusText = "Kliknut je GetValueFromServer sa optionID-jem: " + option_ID.ToString() + " , i fieldID-jem: " + field_ID.ToString();
 
 		try
 		{
@@ -463,7 +463,7 @@ public class ZenvirixCMS : MonoBehaviour
 					if (GameObject.Find("Dugme RemoveAds") != null)
 					{
 						GameObject.Find("Dugme RemoveAds").SetActive(false);
-						if (MyPlayer.isUnlockAll)
+						if (MyPlayer.isUnlockAll && GameObject.Find("Dugme Restore") != null)
 						{
 							GameObject.Find("Dugme Restore").SetActive(false);
 						}

@@ -1,9 +1,9 @@
 // Stand-in for the Facebook SDK for Unity (namespace Facebook.Unity): a sign-in service without a network.
-// Init calls back at once; a log-in grants what it asks for; "/me/permissions" lists what was granted;
+// Init calls back at once; a log-in (a dialog: it answers on the next frame) grants what it asks for, or a cancel
+// declines it; "/me/permissions" lists what was granted and declined;
 // "me/photos" posts the image of a form's "photo" field, only with publish_actions, each post with its own id;
 // Canvas.Pay (billing) never pays.
 using System.Collections.Generic;
-using System.Text;
 using UnityEngine;
 
 namespace Facebook.Unity
@@ -61,6 +61,7 @@ namespace Facebook.Unity
 		public static string nextLoginResult;
 
 		static List<string> granted = new List<string>();
+		static List<string> declined = new List<string>();
 		static int posts;
 
 		public static bool IsLoggedIn { get; private set; }
@@ -90,6 +91,16 @@ namespace Facebook.Unity
 			Result result;
 			if (outcome == "cancel")
 			{
+				if (permissions != null)
+				{
+					foreach (string permission in permissions)
+					{
+						if (!granted.Contains(permission) && !declined.Contains(permission))
+						{
+							declined.Add(permission);
+						}
+					}
+				}
 				result = new Result(null, "{\"cancelled\":true}");
 			}
 			else if (outcome == "error")
@@ -107,13 +118,14 @@ namespace Facebook.Unity
 						{
 							granted.Add(permission);
 						}
+						declined.Remove(permission);
 					}
 				}
 				result = new Result(null, "{\"granted_permissions\":\"" + string.Join(",", granted) + "\"}");
 			}
 			if (callback != null)
 			{
-				callback(result);
+				Player.later.Add(() => callback(result));
 			}
 		}
 
@@ -121,6 +133,7 @@ namespace Facebook.Unity
 		{
 			IsLoggedIn = false;
 			granted.Clear();
+			declined.Clear();
 		}
 
 		public static void API(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback = null, WWWForm formData = null)
@@ -133,17 +146,16 @@ namespace Facebook.Unity
 			}
 			else if (path == "me/permissions" && method == HttpMethod.GET)
 			{
-				StringBuilder data = new StringBuilder("{\"data\":[");
-				for (int i = 0; i < granted.Count; i++)
+				List<string> data = new List<string>();
+				foreach (string permission in granted)
 				{
-					if (i > 0)
-					{
-						data.Append(",");
-					}
-					data.Append("{\"permission\":\"" + granted[i] + "\",\"status\":\"granted\"}");
+					data.Add("{\"permission\":\"" + permission + "\",\"status\":\"granted\"}");
 				}
-				data.Append("]}");
-				result = new Result(null, data.ToString());
+				foreach (string permission in declined)
+				{
+					data.Add("{\"permission\":\"" + permission + "\",\"status\":\"declined\"}");
+				}
+				result = new Result(null, "{\"data\":[" + string.Join(",", data) + "]}");
 			}
 			else if (path == "me/photos" && method == HttpMethod.POST)
 			{

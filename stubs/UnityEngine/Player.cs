@@ -9,6 +9,8 @@ namespace UnityEngine
 		// The host builds level n: new GameObjects, AddComponent, fields wired.
 		public static Action<int> LevelBuilder;
 		public static float deltaTime = 1f / 30f;
+		// what a service answers on the next frame (the Facebook log-in dialog)
+		internal static readonly List<Action> later = new List<Action>();
 
 		// Like a scene load: everything not kept goes, the builder makes the level (Awake deferred until it is done),
 		// Awake in creation order, then kept behaviours get OnLevelWasLoaded(level).
@@ -50,6 +52,12 @@ namespace UnityEngine
 				if (mb.started && Runs(mb)) Engine.Run(mb, "Update");
 			Scheduler.RunWaiting();
 			Scheduler.RunInvokes();
+			foreach (Action answer in later.ToArray())
+			{
+				later.Remove(answer);
+				try { answer(); }
+				catch (Exception e) { Engine.LogException(e); }
+			}
 			Animation.AdvanceAll(deltaTime);
 			Scheduler.RunEndOfFrame();
 			Engine.ProcessDestroys();

@@ -13,6 +13,7 @@ public class FacebookManager : MonoBehaviour
 		if (FindObjectsOfType(base.GetType()).Length > 1)
 		{
 			UnityEngine.Object.Destroy(base.gameObject);
+			return;
 		}
 		Parser.readXMLShopItems();
 		FB.Init(new InitDelegate(this.OnInitComplete), new HideUnityDelegate(this.OnHideUnity), null);
@@ -77,6 +78,8 @@ public class FacebookManager : MonoBehaviour
 	{
 		Debug.Log("FB.Init completed: Is user logged in? " + FB.IsLoggedIn);
 		this.isInit = true;
+		FacebookManager.Ulogovan = FB.IsLoggedIn;
+		this.SetLoginButtonText(FacebookManager.Ulogovan);
 		if (this.callLogin)
 		{
 			this.UserLogin();
@@ -231,6 +234,11 @@ public class FacebookManager : MonoBehaviour
 			FB.API("/me/permissions", HttpMethod.GET, delegate(IGraphResult response)
 			{
 				Debug.Log(response.ToString());
+				if (response.Error != null)
+				{
+					GameObject.Find("PopupAlert").GetComponent<AlertMessage>().SetAlertText(LanguageManager.postError);
+					return;
+				}
 				Dictionary<string, object> responseData = Json.Deserialize(response.RawResult) as Dictionary<string, object>;
 				bool flag2 = true;
 				foreach (object obj in (List<object>)responseData["data"])
@@ -240,6 +248,7 @@ public class FacebookManager : MonoBehaviour
 					{
 						if (dictionary["status"].ToString() == "granted")
 						{
+							this.isAlreadyCallGetPermisson = false;
 							this.UploadPhotoOnFacebook();
 						}
 						else if (!this.isAlreadyCallGetPermisson)
@@ -268,7 +277,7 @@ public class FacebookManager : MonoBehaviour
 					};
 					FB.LogInWithPublishPermissions(this.permissions, new FacebookDelegate<ILoginResult>(this.LoginCallback));
 				}
-				else
+				else if (flag2)
 				{
 					this.isAlreadyCallGetPermisson = false;
 				}

@@ -130,7 +130,7 @@ public class InterfejsMain : MonoBehaviour {
 
             //Povratak skaliranja na originalnu velicinu
             //ukoliko neko liceka i povuce se dugmic nece se aktivirati
-            if (clickedItem != null)
+            if (clickedItem != null && GameObject.Find("Loading_0").GetComponent<SpriteRenderer>().enabled == false)
             {
                 if (
                     clickedItem.name == "Dugme New" ||

@@ -30,7 +30,7 @@ public class LoadKarticeManager : MonoBehaviour {
 	public void OpenCategory()
 	{
 		
-		Debug.Log("Parser.listSaveItem = "+Parser.listSaveItem.Count);
+		Debug.Log("Parser.listSaveItem = "+Parser.listSaveItem?.Count);
 		
 		if (Parser.listSaveItem != null && Parser.listSaveItem.Count != 0)
 		{
