@@ -40,8 +40,8 @@ public class FacebookManager : MonoBehaviour
 
 	public void SetLoginButtonText(bool isLoginTemp)
 	{
-		GameObject gameObject = GameObject.Find("MENI prvi");
-		if (gameObject != null)
+		GameObject meniPrvi = GameObject.Find("MENI prvi");
+		if (meniPrvi != null)
 		{
 			if (FB.IsLoggedIn && isLoginTemp)
 			{
@@ -51,7 +51,7 @@ public class FacebookManager : MonoBehaviour
 			{
 				LanguageManager.logInStatus = LanguageManager.logIn;
 			}
-			GameObject.Find("LanguageManager").GetComponent<LanguageManager>().SetLogInOut(gameObject.transform.Find("Dugme Back").GetChild(0).gameObject);
+			GameObject.Find("LanguageManager").GetComponent<LanguageManager>().SetLogInOut(meniPrvi.transform.Find("Dugme Back").GetChild(0).gameObject);
 		}
 	}
 
@@ -183,9 +183,9 @@ public class FacebookManager : MonoBehaviour
 
 	private void UploadPhotoOnFacebook()
 	{
-		Transform transform = GameObject.Find("PHOTO MODE SHARE").transform;
-		Texture2D texture2D = transform.Find("Photo_0").GetChild(0).GetComponent<Renderer>().material.mainTexture as Texture2D;
-		byte[] array = (texture2D != null) ? texture2D.EncodeToPNG() : null;
+		Transform photoModeShare = GameObject.Find("PHOTO MODE SHARE").transform;
+		Texture2D texture2D = photoModeShare.Find("Photo_0").GetChild(0).GetComponent<Renderer>().material.mainTexture as Texture2D;
+		byte[] png = (texture2D != null) ? texture2D.EncodeToPNG() : null;
 		if (texture2D == null)
 		{
 			Debug.Log("Textura je prazna");
@@ -193,10 +193,10 @@ public class FacebookManager : MonoBehaviour
 		}
 		else
 		{
-			Debug.Log("Textura je :" + array.Length);
+			Debug.Log("Textura je :" + png.Length);
 		}
 		WWWForm wwwform = new WWWForm();
-		wwwform.AddBinaryData("photo", array, "screenshoot.png");
+		wwwform.AddBinaryData("photo", png, "screenshoot.png");
 		wwwform.AddField("message", GameObject.Find("TextEditor").transform.Find("New Text").GetComponent<TextMesh>().text);
 		FB.API("me/photos", HttpMethod.POST, new FacebookDelegate<IGraphResult>(this.PhotoCallback), wwwform);
 		base.StartCoroutine("PokreniTockic");
@@ -240,7 +240,7 @@ public class FacebookManager : MonoBehaviour
 					return;
 				}
 				Dictionary<string, object> responseData = Json.Deserialize(response.RawResult) as Dictionary<string, object>;
-				bool flag2 = true;
+				bool publishNotListed = true;
 				foreach (object obj in (List<object>)responseData["data"])
 				{
 					Dictionary<string, object> dictionary = (Dictionary<string, object>)obj;
@@ -264,11 +264,11 @@ public class FacebookManager : MonoBehaviour
 						{
 							this.isAlreadyCallGetPermisson = false;
 						}
-						flag2 = false;
+						publishNotListed = false;
 						break;
 					}
 				}
-				if (flag2 && !this.isAlreadyCallGetPermisson)
+				if (publishNotListed && !this.isAlreadyCallGetPermisson)
 				{
 					this.isAlreadyCallGetPermisson = true;
 					this.permissions = new string[]
@@ -277,7 +277,7 @@ public class FacebookManager : MonoBehaviour
 					};
 					FB.LogInWithPublishPermissions(this.permissions, new FacebookDelegate<ILoginResult>(this.LoginCallback));
 				}
-				else if (flag2)
+				else if (publishNotListed)
 				{
 					this.isAlreadyCallGetPermisson = false;
 				}
@@ -429,23 +429,23 @@ public class FacebookManager : MonoBehaviour
 
 	public void ShowLogInPopUp()
 	{
-		Transform transform = GameObject.Find("Popup  Log in").transform;
+		Transform popup = GameObject.Find("Popup  Log in").transform;
 		if (GameObject.Find("MENI prvi") != null)
 		{
-			transform.localPosition = new Vector3(-108.92f, 1.252f, 18.944f);
+			popup.localPosition = new Vector3(-108.92f, 1.252f, 18.944f);
 		}
 		else
 		{
-			transform.localPosition = new Vector3(-167.026f, 1.252f, 6.944f);
+			popup.localPosition = new Vector3(-167.026f, 1.252f, 6.944f);
 		}
-		transform.GetComponent<Animation>().PlayFromStart("Popup reset");
+		popup.GetComponent<Animation>().PlayFromStart("Popup reset");
 	}
 
 	public void HideLogInPopUp()
 	{
-		Transform transform = GameObject.Find("Popup  Log in").transform;
-		transform.localPosition = new Vector3(-108.92f, 19.1f, 27.22f);
-		transform.GetComponent<Animation>().PlayFromEnd("Popup reset");
+		Transform popup = GameObject.Find("Popup  Log in").transform;
+		popup.localPosition = new Vector3(-108.92f, 19.1f, 27.22f);
+		popup.GetComponent<Animation>().PlayFromEnd("Popup reset");
 	}
 
 	public static bool Ulogovan = false;

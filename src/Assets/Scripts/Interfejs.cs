@@ -360,12 +360,12 @@ public class Interfejs : MonoBehaviour {
                             copyActiveState = int.Parse(releasedItem.name.Substring(11));
                             for (int i = 1; i <= 5; i++)
                             {
-                                GameObject remote = GameObject.Find("Copy dugme_" + i);
-                                remote.GetComponent<CopyDugme>().endPosition = releasedItem.transform.position;
-                                remote.GetComponent<LineRenderer>().enabled = true;
-                                if (releasedItem.name != remote.name)
+                                GameObject copyDugme = GameObject.Find("Copy dugme_" + i);
+                                copyDugme.GetComponent<CopyDugme>().endPosition = releasedItem.transform.position;
+                                copyDugme.GetComponent<LineRenderer>().enabled = true;
+                                if (releasedItem.name != copyDugme.name)
                                 {
-                                    remote.GetComponent<CopyDugme>().PlayIdle((i - 1) * 0.2f);
+                                    copyDugme.GetComponent<CopyDugme>().PlayIdle((i - 1) * 0.2f);
                                 }
                             }
 
@@ -380,10 +380,10 @@ public class Interfejs : MonoBehaviour {
                             copyActiveState = 0;
                             for (int i = 1; i <= 5; i++)
                             {
-                                GameObject remote = GameObject.Find("Copy dugme_" + i);
-                                remote.GetComponent<CopyDugme>().endPosition = remote.transform.position;
-                                remote.GetComponent<LineRenderer>().enabled = false;
-                                remote.GetComponent<CopyDugme>().StopIdle();
+                                GameObject copyDugme = GameObject.Find("Copy dugme_" + i);
+                                copyDugme.GetComponent<CopyDugme>().endPosition = copyDugme.transform.position;
+                                copyDugme.GetComponent<LineRenderer>().enabled = false;
+                                copyDugme.GetComponent<CopyDugme>().StopIdle();
                             }
                         }
                     }
@@ -879,11 +879,11 @@ public class Interfejs : MonoBehaviour {
             case "ShareToInstagram":
             case "ShareToTwitter":
                 UnityEngine.Debug.Log("ShareTo: " + function);
-                using (var UnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+                using (var unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
                 {
-                    using (var Intent = UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity"))
+                    using (var currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity"))
                     {
-                        Intent.Call(function, Application.persistentDataPath + "/SaveForShare.png", GameObject.Find("TextEditor").transform.Find("New Text").GetComponent<TextMesh>().text);
+                        currentActivity.Call(function, Application.persistentDataPath + "/SaveForShare.png", GameObject.Find("TextEditor").transform.Find("New Text").GetComponent<TextMesh>().text);
                     }
                 }
                 break;

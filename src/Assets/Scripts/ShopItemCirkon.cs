@@ -79,14 +79,14 @@ public class ShopItemCirkon : ShopItem {
 			GetComponent<SpriteRenderer>().sprite = spriteCena;
 		}
 		
-		GameObject stoLiki = (GameObject)GameObject.Instantiate(GameObject.Find("RhinestonesInstanca"));
-		stoLiki.transform.parent = itemHolder.transform;
-		stoLiki.transform.localPosition = new Vector3(0f,0.4f,0f);
+		GameObject cirkonItem = (GameObject)GameObject.Instantiate(GameObject.Find("RhinestonesInstanca"));
+		cirkonItem.transform.parent = itemHolder.transform;
+		cirkonItem.transform.localPosition = new Vector3(0f,0.4f,0f);
 		
-		stoLiki.transform.Find("Rhinestone").GetComponent<MeshFilter>().mesh = rhinstoneMesh.Find(dataItem.mesh).GetComponent<MeshFilter>().mesh; 
+		cirkonItem.transform.Find("Rhinestone").GetComponent<MeshFilter>().mesh = rhinstoneMesh.Find(dataItem.mesh).GetComponent<MeshFilter>().mesh; 
 		
 		
-		stoLiki.transform.Find("Rhinestone").GetComponent<Renderer>().material.SetColor("_BaseColor", dataItem.baseColor);
+		cirkonItem.transform.Find("Rhinestone").GetComponent<Renderer>().material.SetColor("_BaseColor", dataItem.baseColor);
 	}
 	
 	public override void clearItem()

@@ -133,8 +133,8 @@ public class ShopKarticeManager : MonoBehaviour
 		}
 		else if (Input.GetMouseButtonUp(0))
 		{
-			GameObject gameObject = this.RaycastFunction(Input.mousePosition);
-			if (!this.isScrollMode && gameObject == this.clickedOn)
+			GameObject releasedOn = this.RaycastFunction(Input.mousePosition);
+			if (!this.isScrollMode && releasedOn == this.clickedOn)
 			{
 				if (this.clickedOn.name == "Predmet za kupovinu3" || this.clickedOn.name == "Predmet za kupovinu2" || this.clickedOn.name == "Predmet za kupovinu1")
 				{
