@@ -342,8 +342,7 @@ public class InterfejsMain : MonoBehaviour {
 
         if (Physics.Raycast(ray, out hit, 500f, layerMask))
         {
-            var rotate = hit.collider.gameObject;
-            return rotate;
+            return hit.collider.gameObject;
         }
 
         return null;

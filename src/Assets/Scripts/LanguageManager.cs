@@ -222,7 +222,7 @@ public class LanguageManager : MonoBehaviour
 		tempText.GetComponent<TextMesh>().characterSize = characterSize;
 		
 		tempText.GetComponent<TextMesh>().text = text;
-		TextMeshExtensions.AdjustFontSize((TextMesh)tempText.GetComponent<TextMesh>(), true,true);
+		TextMeshExtensions.AdjustFontSize(tempText.GetComponent<TextMesh>(), true,true);
 		
 		
 		
@@ -272,7 +272,7 @@ public class LanguageManager : MonoBehaviour
 		tempText.GetComponent<Renderer>().material = aFont.material;
 		tempText.GetComponent<TextMesh> ().characterSize = characterSize;
 		tempText.GetComponent<TextMesh>().text = newText;
-		TextMeshExtensions.AdjustFontSize((TextMesh)tempText.GetComponent<TextMesh>(), true,true);
+		TextMeshExtensions.AdjustFontSize(tempText.GetComponent<TextMesh>(), true,true);
 
 		
 		tempText = GameObject.Find("Dugme Load").transform.Find("New Text").gameObject;
@@ -280,7 +280,7 @@ public class LanguageManager : MonoBehaviour
 		tempText.GetComponent<Renderer>().material = aFont.material;
 		tempText.GetComponent<TextMesh> ().characterSize = characterSize;
 		tempText.GetComponent<TextMesh>().text = load;
-		TextMeshExtensions.AdjustFontSize((TextMesh)tempText.GetComponent<TextMesh>(), true,true);
+		TextMeshExtensions.AdjustFontSize(tempText.GetComponent<TextMesh>(), true,true);
 
 
 		tempText = GameObject.Find("BackToMain").transform.Find("New Text").gameObject;
@@ -288,7 +288,7 @@ public class LanguageManager : MonoBehaviour
 		tempText.GetComponent<Renderer>().material = aFont.material;
 		tempText.GetComponent<TextMesh> ().characterSize = characterSize;
 		tempText.GetComponent<TextMesh>().text = back;
-		TextMeshExtensions.AdjustFontSize((TextMesh)tempText.GetComponent<TextMesh>(), true,true);
+		TextMeshExtensions.AdjustFontSize(tempText.GetComponent<TextMesh>(), true,true);
 
 
 		tempText = GameObject.Find("Dugme Rate").transform.Find("New Text").gameObject;
@@ -296,7 +296,7 @@ public class LanguageManager : MonoBehaviour
 		tempText.GetComponent<Renderer>().material = aFont.material;
 		tempText.GetComponent<TextMesh> ().characterSize = characterSize;
 		tempText.GetComponent<TextMesh>().text = rate;
-		TextMeshExtensions.AdjustFontSize((TextMesh)tempText.GetComponent<TextMesh>(), true,true);
+		TextMeshExtensions.AdjustFontSize(tempText.GetComponent<TextMesh>(), true,true);
 
 
 
@@ -305,7 +305,7 @@ public class LanguageManager : MonoBehaviour
 		tempText.GetComponent<Renderer>().material = aFont.material;
 		tempText.GetComponent<TextMesh> ().characterSize = characterSize;
 		tempText.GetComponent<TextMesh>().text = logIn;
-		TextMeshExtensions.AdjustFontSize((TextMesh)tempText.GetComponent<TextMesh>(), true,true);
+		TextMeshExtensions.AdjustFontSize(tempText.GetComponent<TextMesh>(), true,true);
 
 
 		tempText = GameObject.Find("Dugme inventori").transform.Find("New Text").gameObject;
@@ -335,7 +335,7 @@ public class LanguageManager : MonoBehaviour
 						tempText.GetComponent<TextMesh>().text = settings;
 		}
 		
-		TextMeshExtensions.AdjustFontSize((TextMesh)tempText.GetComponent<TextMesh>(), true,true);
+		TextMeshExtensions.AdjustFontSize(tempText.GetComponent<TextMesh>(), true,true);
 	}
 
 	public void SetLogInOut(GameObject tempText){
@@ -366,7 +366,7 @@ public class LanguageManager : MonoBehaviour
 		}
 
 
-		TextMeshExtensions.AdjustFontSize((TextMesh)tempText.GetComponent<TextMesh>(), true,true);
+		TextMeshExtensions.AdjustFontSize(tempText.GetComponent<TextMesh>(), true,true);
 
 
 
@@ -412,7 +412,7 @@ public class LanguageManager : MonoBehaviour
 			tempText.GetComponent<TextMesh>().text = popUpShape;
 		}
 		
-		TextMeshExtensions.AdjustFontSize((TextMesh)tempText.GetComponent<TextMesh>(), true,true);
+		TextMeshExtensions.AdjustFontSize(tempText.GetComponent<TextMesh>(), true,true);
 
 
 	}

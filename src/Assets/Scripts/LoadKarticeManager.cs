@@ -222,7 +222,7 @@ public class LoadKarticeManager : MonoBehaviour {
 	}
 	private void Snap()
 	{
-		float offset = (float)snapToFrame / frameCount;
+		float offset = snapToFrame / frameCount;
 		force = 0;
 		float minDistance = this.transform.Find("LOAD_red_0").GetComponent<Animation>()[karticaScrol].normalizedTime - (offset);
 		if (Mathf.Abs(minDistance) > Mathf.Abs(transform.Find("LOAD_red_1").GetComponent<Animation>()[karticaScrol].normalizedTime - (offset)))
@@ -243,7 +243,7 @@ public class LoadKarticeManager : MonoBehaviour {
 	
 	private void SnapToMode(string mode)
 	{
-		float offset = (float)snapToFrame / frameCount;
+		float offset = snapToFrame / frameCount;
 		force = 0;
 		float minDistance = transform.Find(mode).GetComponent<Animation>()[karticaScrol].normalizedTime - (offset);
 

@@ -32,20 +32,17 @@ public class ShopKartica : MonoBehaviour {
 			if(curentNum != myCurrentCardNum || isSetStartNum)
 			{
 				if((myCurrentCardNum*shopKarticaManager.thumbCount) < ModeManager.listCurrentModeItems.Count){
-					object item0 = ModeManager.listCurrentModeItems[myCurrentCardNum*shopKarticaManager.thumbCount];
-					shopItem0.setShopItem(item0);
+					shopItem0.setShopItem(ModeManager.listCurrentModeItems[myCurrentCardNum*shopKarticaManager.thumbCount]);
 				} else {
 					shopItem0.clearItem();
 				}
 				if((myCurrentCardNum*shopKarticaManager.thumbCount+1) < ModeManager.listCurrentModeItems.Count){
-					object item1 = ModeManager.listCurrentModeItems[myCurrentCardNum*shopKarticaManager.thumbCount+1];
-					shopItem1.setShopItem(item1);
+					shopItem1.setShopItem(ModeManager.listCurrentModeItems[myCurrentCardNum*shopKarticaManager.thumbCount+1]);
 				} else {
 					shopItem1.clearItem();
 				}
 				if((myCurrentCardNum*shopKarticaManager.thumbCount+2) < ModeManager.listCurrentModeItems.Count){
-					object item2 = ModeManager.listCurrentModeItems[myCurrentCardNum*shopKarticaManager.thumbCount+2];
-					shopItem2.setShopItem(item2);
+					shopItem2.setShopItem(ModeManager.listCurrentModeItems[myCurrentCardNum*shopKarticaManager.thumbCount+2]);
 				} else {
 					shopItem2.clearItem();
 				}
@@ -174,9 +171,9 @@ public class ShopKartica : MonoBehaviour {
 		if(shopItem2 != null)
 		if(ShopKarticeManager.pressedShopItem != null)
 			if(this.transform.localPosition.y > 3.0f || this.transform.localPosition.y < -2.3f)
-				if(ShopKarticeManager.pressedShopItem == (ShopItem) shopItem0
-				   || ShopKarticeManager.pressedShopItem == (ShopItem) shopItem1
-				   || ShopKarticeManager.pressedShopItem == (ShopItem) shopItem2)
+				if(ShopKarticeManager.pressedShopItem == shopItem0
+				   || ShopKarticeManager.pressedShopItem == shopItem1
+				   || ShopKarticeManager.pressedShopItem == shopItem2)
 				{
 					ShopKarticeManager.pressedShopItem.HideBuyHolder();
 					ShopKarticeManager.pressedShopItem = null;

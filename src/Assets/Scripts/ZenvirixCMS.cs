@@ -328,14 +328,14 @@ public class ZenvirixCMS : MonoBehaviour
 
 	public void IsActionLoaded(string actionName)
 	{
-		statusText = "Kliknut je isActionLoaded za ID " + actionName.ToString();
+		statusText = "Kliknut je isActionLoaded za ID " + actionName;
 		Logger(statusText);
 		try
 		{
 			using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 			using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"))
 			{
-				jo.Call("isActionLoaded", actionName.ToString());
+				jo.Call("isActionLoaded", actionName);
 			}
 		}
 		catch
@@ -346,7 +346,7 @@ public class ZenvirixCMS : MonoBehaviour
 
 	public void GetValueFromServer(string optionName, string valueName)
 	{
-		statusText = "Kliknut je GetValueFromServer sa optionName-om: : " + optionName.ToString() + " valueName-om: " + valueName.ToString();
+		statusText = "Kliknut je GetValueFromServer sa optionName-om: : " + optionName + " valueName-om: " + valueName;
 		Logger(statusText);
 		try
 		{
@@ -422,13 +422,13 @@ public class ZenvirixCMS : MonoBehaviour
 	public void SetPriceInAppText()
 	{
 		
-		GameObject InAppHOLDER = GameObject.Find("IN App Holder IOS");
+		GameObject inAppHolder = GameObject.Find("IN App Holder IOS");
 		
 
-		if (InAppHOLDER)
+		if (inAppHolder)
 		{
-			InAppHOLDER.transform.Find("Ios Inapp1").Find("In app kartice_7").GetChild(0).GetComponent<TextMesh>().text = unlockAllPrice;
-			InAppHOLDER.transform.Find("Ios Inapp1").Find("In app kartice_7").GetChild(0).GetComponent<TextMesh>().AdjustFontSize(true, true);
+			inAppHolder.transform.Find("Ios Inapp1").Find("In app kartice_7").GetChild(0).GetComponent<TextMesh>().text = unlockAllPrice;
+			inAppHolder.transform.Find("Ios Inapp1").Find("In app kartice_7").GetChild(0).GetComponent<TextMesh>().AdjustFontSize(true, true);
 		}
 	}
 
